@@ -1,0 +1,9 @@
+namespace PDANetApp
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    class UcetFactory
+    {
+    }
+}
