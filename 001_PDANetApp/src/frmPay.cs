@@ -147,7 +147,7 @@ namespace PDANetApp
             this.lblSumCena.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(192)), ((System.Byte)(0)), ((System.Byte)(0)));
             this.lblSumCena.Location = new System.Drawing.Point(137, 7);
             this.lblSumCena.Name = "lblSumCena";
-            this.lblSumCena.Size = new System.Drawing.Size(100, 13);
+            this.lblSumCena.Size = new System.Drawing.Size(100, 16);
             this.lblSumCena.Text = "128,00";
             this.lblSumCena.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
@@ -157,7 +157,7 @@ namespace PDANetApp
             this.lblUcet.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(192)), ((System.Byte)(0)), ((System.Byte)(0)));
             this.lblUcet.Location = new System.Drawing.Point(12, 7);
             this.lblUcet.Name = "lblUcet";
-            this.lblUcet.Size = new System.Drawing.Size(119, 13);
+            this.lblUcet.Size = new System.Drawing.Size(119, 16);
             this.lblUcet.Text = "Stůl č. 1";
             // 
             // lstUcetItem

@@ -8,7 +8,7 @@ namespace QuameRa
     /// <summary>
     /// Summary description for WSPriceLists
     /// </summary>
-    [WebService(Namespace = "http://pokladna.example/PDARunning/",
+    [WebService(Namespace = "http://pos-vendor.example/PDARunning/",
         Description = "Metody pro práci s ceníkem")]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     [System.ComponentModel.ToolboxItem(false)]
