@@ -452,7 +452,7 @@ namespace PDANetApp
         {
             // The discount amount is the percentage of the current total. Example: 10 % of 121
             // gives 12.1.
-            sleva_kc.Text = Convert.ToString(Convert.ToDouble(sleva.Text) * celkem / 100);
+            sleva_kc.Text = Convert.ToString(Convert.ToDouble(sleva.Value) * celkem / 100);
         }
 
         /// <summary>

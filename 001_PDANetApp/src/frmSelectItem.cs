@@ -434,7 +434,7 @@ namespace PDANetApp
                     else
                         if (id == -1000)
                         {
-                            if (item.BestSelling) ok = true;
+                            ok = item.BestSelling;
                         }
                         else
                             if (item.TypeId == id)
@@ -554,7 +554,7 @@ namespace PDANetApp
                 {
                     add = true;
 
-                    ucet_item.cas = "2009-11-11 12:12:12";
+                    ucet_item.cas = string.Format("{0:s}", DateTime.Now);
 
                     ucet_item.Count += sum;
                     lvv.SubItems[2].Text = ucet_item.Count.ToString("# ##0.0000");

@@ -26,7 +26,7 @@ namespace PDANetApp.Tests
         /// <summary>Calls an event handler of a form as its control would.</summary>
         public static void Call(object o, string handler, EventArgs e = null)
         {
-            o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { null, e ?? EventArgs.Empty });
+            o.GetType().GetMethod(handler, Any | BindingFlags.DeclaredOnly).Invoke(o, new object[] { null, e ?? EventArgs.Empty });
         }
 
         public static bool IsMessageBox(Form f)
@@ -42,6 +42,17 @@ namespace PDANetApp.Tests
         {
             List<string> boxes = new List<string>();
             HashSet<Form> seen = new HashSet<Form>();
+            Exception error = null;
+            Action<Form> handle = f =>
+            {
+                try { onForm(f); }
+                catch (Exception e)
+                {
+                    // a failed step closes every form, so that the action returns and the test fails
+                    error = error ?? e;
+                    foreach (Form open in new List<Form>(OpenForms())) open.Close();
+                }
+            };
             Timer timer = new Timer();
             timer.Interval = 100;
             timer.Tick += delegate
@@ -50,14 +61,21 @@ namespace PDANetApp.Tests
                 {
                     if (!f.Visible || seen.Contains(f)) continue;
                     seen.Add(f);
-                    if (IsMessageBox(f)) boxes.Add(f.Text);
+                    if (!IsMessageBox(f))
+                    {
+                        // posted, so that the message boxes it opens are answered by later ticks
+                        if (onForm != null) f.BeginInvoke(handle, f);
+                        continue;
+                    }
+                    boxes.Add(f.Text);
                     if (onForm != null) onForm(f);
-                    if (IsMessageBox(f) && f.Visible && f.DialogResult == DialogResult.None) f.DialogResult = answer;
+                    if (f.Visible && f.DialogResult == DialogResult.None) f.DialogResult = answer;
                 }
             };
             timer.Start();
             try { action(); }
             finally { timer.Stop(); timer.Dispose(); }
+            if (error != null) throw new Exception("a step failed", error);
             return boxes;
         }
 
