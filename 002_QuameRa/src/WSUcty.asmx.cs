@@ -10,7 +10,7 @@ namespace QuameRa
     /// </summary>
     [System.ComponentModel.ToolboxItem(false)]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-    [WebService(Namespace = "http://dorlarex.com/PDARunning/")]
+    [WebService(Namespace = "http://pokladna.example/PDARunning/")]
     public class WSUcty : System.Web.Services.WebService
     {
         [WebMethod(Description = "Vrátí seznam všech aktivních účtů")]

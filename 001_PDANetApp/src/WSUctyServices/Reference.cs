@@ -16,7 +16,7 @@ namespace PDANetApp.WSUctyServices {
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="WSUctySoap", Namespace="http://dorlarex.com/PDARunning/")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="WSUctySoap", Namespace="http://pokladna.example/PDARunning/")]
     public class WSUcty : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public WSUcty() {
@@ -30,7 +30,7 @@ namespace PDANetApp.WSUctyServices {
         /// description exactly, otherwise the server rejects the request or the response does not
         /// deserialize.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dorlarex.com/PDARunning/GetAllUcty", RequestNamespace="http://dorlarex.com/PDARunning/", ResponseNamespace="http://dorlarex.com/PDARunning/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://pokladna.example/PDARunning/GetAllUcty", RequestNamespace="http://pokladna.example/PDARunning/", ResponseNamespace="http://pokladna.example/PDARunning/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Ucet[] GetAllUcty() {
             // The service takes no arguments here, so an empty array is passed; results[0] holds
             // the deserialized return value.
@@ -49,7 +49,7 @@ namespace PDANetApp.WSUctyServices {
             return ((Ucet[])(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dorlarex.com/PDARunning/GetUcet", RequestNamespace="http://dorlarex.com/PDARunning/", ResponseNamespace="http://dorlarex.com/PDARunning/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://pokladna.example/PDARunning/GetUcet", RequestNamespace="http://pokladna.example/PDARunning/", ResponseNamespace="http://pokladna.example/PDARunning/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public FullUcet GetUcet(int id) {
             // Argument order in this array must follow the parameter order of the web method,
             // since the values are matched by position.
@@ -69,7 +69,7 @@ namespace PDANetApp.WSUctyServices {
             return ((FullUcet)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dorlarex.com/PDARunning/NewUcet", RequestNamespace="http://dorlarex.com/PDARunning/", ResponseNamespace="http://dorlarex.com/PDARunning/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://pokladna.example/PDARunning/NewUcet", RequestNamespace="http://pokladna.example/PDARunning/", ResponseNamespace="http://pokladna.example/PDARunning/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool NewUcet(string strName, double fSleva, bool bPersonal, bool bStaly, int idKarty) {
             // The five values are sent in this exact order; reordering the array while keeping the
             // signature would send values under the wrong element names.
@@ -98,7 +98,7 @@ namespace PDANetApp.WSUctyServices {
             return ((bool)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dorlarex.com/PDARunning/SendCommand", RequestNamespace="http://dorlarex.com/PDARunning/", ResponseNamespace="http://dorlarex.com/PDARunning/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://pokladna.example/PDARunning/SendCommand", RequestNamespace="http://pokladna.example/PDARunning/", ResponseNamespace="http://pokladna.example/PDARunning/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool SendCommand(string command) {
             // The command text is passed through unchanged; its format is defined by the server.
             object[] results = this.Invoke("SendCommand", new object[] {
@@ -120,7 +120,7 @@ namespace PDANetApp.WSUctyServices {
         /// The cas string is sent as is, with no date parsing on the client; the format must be one
         /// the server accepts.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dorlarex.com/PDARunning/AddUcetItem", RequestNamespace="http://dorlarex.com/PDARunning/", ResponseNamespace="http://dorlarex.com/PDARunning/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://pokladna.example/PDARunning/AddUcetItem", RequestNamespace="http://pokladna.example/PDARunning/", ResponseNamespace="http://pokladna.example/PDARunning/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public int AddUcetItem(int ucetid, int cenikid, int userid, double count, int order, string cas) {
             // count is a double so that fractional quantities can be sent; order is an int passed
             // next to it.
@@ -157,7 +157,7 @@ namespace PDANetApp.WSUctyServices {
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dorlarex.com/PDARunning/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://pokladna.example/PDARunning/")]
     public class Ucet {
         
         private int idField;
@@ -247,7 +247,7 @@ namespace PDANetApp.WSUctyServices {
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dorlarex.com/PDARunning/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://pokladna.example/PDARunning/")]
     public class UcetItem {
         
         private int tarifItemIdField;
@@ -318,7 +318,7 @@ namespace PDANetApp.WSUctyServices {
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dorlarex.com/PDARunning/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://pokladna.example/PDARunning/")]
     public class FullUcet {
         
         private int idField;
