@@ -64,6 +64,7 @@ CREATE TABLE IF NOT EXISTS ucet (
   closed DATETIME NULL
 ) AUTO_INCREMENT=2;
 
+-- The client counts an ordered item as sent only when its new id is above 1, so these start at 2 too.
 CREATE TABLE IF NOT EXISTS snop (
   ID INT AUTO_INCREMENT PRIMARY KEY,
   idcenik INT NOT NULL,
@@ -80,7 +81,7 @@ CREATE TABLE IF NOT EXISTS snop (
   vytisknout2 SMALLINT NULL,
   akce SMALLINT NULL,
   extobj SMALLINT NULL
-);
+) AUTO_INCREMENT=2;
 
 CREATE TABLE IF NOT EXISTS pda_commands (
   id INT AUTO_INCREMENT PRIMARY KEY,

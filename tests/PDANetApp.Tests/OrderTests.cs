@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
@@ -76,6 +78,25 @@ namespace PDANetApp.Tests
             Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM snop WHERE ucetid=? AND idcenik=? AND mnozstvi=2 AND kdo=? AND cas > NOW() - INTERVAL 1 HOUR", table, r.Beer, r.Waiter));
             Assert.Equal(2, bill.Ucet.Items.Length);
             Assert.Equal(413.5, bill.Ucet.ForPayed);
+        }
+
+        [Fact]
+        public void FirstOrder_OnANewSchema_IsSentOnceAndTheDialogReturnsOk()
+        {
+            // snop as the schema creates it, so that this order gets its first id
+            string schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_QuameRa/db/pokladna.sql"));
+            Db.Scalar("DROP TABLE snop");
+            Db.Scalar(Regex.Match(schema, @"CREATE TABLE IF NOT EXISTS snop [^;]*").Value);
+            frmSelectItem frm = NewForm();
+            Ui.Drive(() => frm.ShowDialog(), f =>
+            {
+                if (f != frm) return;
+                Choose(f, "Vše", "02");
+                Ui.Call(f, "OnObjClick");
+                Ui.Call(f, "OnObjednat");
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+            });
+            Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM snop WHERE ucetid=? AND idcenik=?", table, r.Lemonade));
         }
 
         [Fact]
