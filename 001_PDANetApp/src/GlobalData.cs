@@ -93,8 +93,8 @@ namespace PDANetApp
 
         /// <summary>
         /// srv.cfg holds three lines in order: base URL, user name, password; SaveCfg writes them
-        /// in the same order. An empty file leaves all three values unchanged, and a missing file
-        /// clears only the URL.
+        /// in the same order, with the password line left empty. An empty file leaves all three
+        /// values unchanged, and a missing file clears only the URL.
         /// </summary>
         public void LoadCfg()
         {
@@ -126,7 +126,7 @@ namespace PDANetApp
                 System.IO.StreamWriter w = new System.IO.StreamWriter("srv.cfg");
                 w.WriteLine(_url);
                 w.WriteLine(_username);
-                w.WriteLine(_password);
+                w.WriteLine(String.Empty);
                 w.Close();
                 w = null;
             }
@@ -311,6 +311,7 @@ namespace PDANetApp
                     w.Close();
                     w = null;
                 }
+                MessageBox.Show("Nepodařilo se uložit ceník");
             }
         }
 
@@ -349,6 +350,8 @@ namespace PDANetApp
                 }
                 r.Close();
                 r = null;
+                // A stored copy with no usable line counts as none.
+                if (_TarifItems.Count == 0) _TarifItems = null;
             }
             catch
             {

@@ -68,7 +68,7 @@ namespace PDANetApp
 			{
 				ws = new WSUctyServices.WSUcty();
 				ws.Url = gd.UcetUrl;
-				fok = ws.NewUcet(noviUcet, (double)numSleva.Value, chkPersonal.Checked, chkStaly.Checked, 0);
+				fok = ws.NewUcet(noviUcet, radSleva.Checked ? (double)numSleva.Value : 0, chkPersonal.Checked, chkStaly.Checked, 0);
 
 				// A false result keeps the form open so the user can retry. The message assumes
 				// the cause is that no shift is active.

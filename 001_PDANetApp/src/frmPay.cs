@@ -35,7 +35,7 @@ namespace PDANetApp
         private System.ComponentModel.IContainer components = null;
  
         public WSUctyServices.FullUcet Ucet = null;
-        private int item_id = 0;
+        private int item_id = -1;
         private bool need_update = true;
  
         // kalkulace ceny ucet
@@ -83,6 +83,7 @@ namespace PDANetApp
 					{
 						lvItem.Text = dataCenik.Name;
 						lvItem.SubItems.Add(item.Count.ToString("#0.0000"));
+						lvItem.Tag = item;
 						lstUcetItem.Items.Add(lvItem);
 					}
  
@@ -369,13 +370,15 @@ namespace PDANetApp
 
             if(lstUcetItem.SelectedIndices.Count > 0)
             {
-                item_id = lstUcetItem.SelectedIndices[0];
+                // Rows skip items missing from the price list, so the row's own item is looked up.
+                int row = lstUcetItem.SelectedIndices[0];
+                item_id = Array.IndexOf(Ucet.Items, lstUcetItem.Items[row].Tag);
 
                 if(item_id >= 0)
                 {
                     // The second column holds the count in "#0.0000" format, so mnoz receives text
                     // like "2.0000".
-                    mnoz.Text = lstUcetItem.Items[item_id].SubItems[1].Text;
+                    mnoz.Text = lstUcetItem.Items[row].SubItems[1].Text;
                 }
             }
         }
@@ -408,7 +411,12 @@ namespace PDANetApp
             if(item_id >= 0)
             {
 				if (mnoz.Text.Length > 0)
-					this.Ucet.Items[item_id].Count = Convert.ToDouble(mnoz.Text);
+				{
+					// Text that is no number yet, such as a lone separator, changes nothing.
+					double count;
+					if (!double.TryParse(mnoz.Text, out count)) return;
+					this.Ucet.Items[item_id].Count = count;
+				}
 				else
 					this.Ucet.Items[item_id].Count = 0;
 
@@ -426,12 +434,14 @@ namespace PDANetApp
  
         private void OnMnozPlus(object sender, System.EventArgs e)
         {
+            double dValue;
+
             // kontrola na prazdnou mnozinu
-            if(mnoz.Text.Length == 0) return;
+            if(mnoz.Text.Length == 0 || !double.TryParse(mnoz.Text, out dValue)) return;
 
             // Each change of mnoz text raises OnMnoz, which writes the count back to the bill
             // item.
-            mnoz.Text = Convert.ToString(Convert.ToDouble(mnoz.Text) + 1);
+            mnoz.Text = Convert.ToString(dValue + 1);
         }
  
         private void OnMnozMinus(object sender, System.EventArgs e)
@@ -439,9 +449,9 @@ namespace PDANetApp
             double dValue;
 
             // kontrola na prazdnou mnozinu
-            if(mnoz.Text.Length == 0) return;
+            if(mnoz.Text.Length == 0 || !double.TryParse(mnoz.Text, out dValue)) return;
 
-            dValue = Convert.ToDouble(mnoz.Text) - 1;
+            dValue = dValue - 1;
 
             // nemuze byt zaporna
             if(dValue >= 0) mnoz.Text = Convert.ToString(dValue);

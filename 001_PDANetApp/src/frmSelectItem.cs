@@ -375,6 +375,11 @@ namespace PDANetApp
             tabTypes.TabPages.Clear();
             GlobalData gd = GlobalData.GetInstance();
             List<PriceType> list = gd.LoadPriceTypeItems();
+            if (list == null)
+            {
+                GlobalData.MsgNoImportCenik();
+                return;
+            }
             foreach (PriceType pt in list)
             {
                 TabPage tp = new TabPage();
@@ -557,6 +562,7 @@ namespace PDANetApp
                     ucet_item.cas = string.Format("{0:s}", DateTime.Now);
 
                     ucet_item.Count += sum;
+                    ucet_item.CenaSum = ucet_item.Count * ucet_item.Cena;
                     lvv.SubItems[2].Text = ucet_item.Count.ToString("# ##0.0000");
                     break;
                 }
@@ -668,7 +674,17 @@ namespace PDANetApp
                     UcetItem ucet_item = (UcetItem)lstObj.Items[i].Tag;
                     if (ucet_item != null)
                     {
-                        int back_val = ws.AddUcetItem(ucetid, ucet_item.TarifItemId, userid, ucet_item.Count, i, ucet_item.cas);
+                        int back_val;
+                        try
+                        {
+                            back_val = ws.AddUcetItem(ucetid, ucet_item.TarifItemId, userid, ucet_item.Count, i, ucet_item.cas);
+                        }
+                        catch
+                        {
+                            // The items not yet sent stay in the list, so the order can be sent again.
+                            MessageBox.Show("Rozpadlo se spojení se serverem, není možné objednat. Zkuste opakovat, nebo zkontrolujte spojení.", "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                            return;
+                        }
                         if (back_val > 1)
                         {
                             lstObj.Items.RemoveAt(i);
@@ -705,12 +721,12 @@ namespace PDANetApp
             }
             if (e.KeyCode == Keys.Left)
             {
-                if (!tabTypes.Focused)
+                if (!tabTypes.Focused && tabTypes.SelectedIndex > 0)
                     tabTypes.SelectedIndex = tabTypes.SelectedIndex - 1;
             }
             if (e.KeyCode == Keys.Right)
             {
-                if (!tabTypes.Focused)
+                if (!tabTypes.Focused && tabTypes.SelectedIndex < tabTypes.TabPages.Count - 1)
                     tabTypes.SelectedIndex = tabTypes.SelectedIndex + 1;
             }
 
@@ -791,6 +807,7 @@ namespace PDANetApp
                             else
                             {
                                 ucet_item.Count -= 1;
+                                ucet_item.CenaSum = ucet_item.Count * ucet_item.Cena;
                                 lstObj.Items[row].SubItems[2].Text = ucet_item.Count.ToString("# ##0.0000");
                             }
                             InitSum();

@@ -6,6 +6,7 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Text.RegularExpressions;
 namespace QuameRa
 {
     /// <summary>
@@ -103,6 +104,8 @@ namespace QuameRa
     }
     public class CCashFactory
     {
+        // One connection for each request thread, so that no two requests share one at once.
+        [ThreadStatic]
         private static OdbcConnection _connection;
 
         public CCashFactory()
@@ -120,6 +123,7 @@ namespace QuameRa
         public void Finalize()
         {
             _connection.Close();
+            connection_set = false;
         }
 
         public List<PriceType> GetPriceTypes()
@@ -137,6 +141,7 @@ namespace QuameRa
                     objPriceType.Name = drPriceTypes.GetString(1);
                     listPriceTypes.Add(objPriceType);
                 }
+                drPriceTypes.Close();
                 return listPriceTypes;
             }
             catch
@@ -199,6 +204,7 @@ namespace QuameRa
                     listPrice.Add(objPriceItem);
 
                 }
+                drPrice.Close();
                 return listPrice;
             }
             catch
@@ -340,6 +346,7 @@ namespace QuameRa
                 {
                     damount += drCount.GetDouble(4);
                 }
+                drCount.Close();
             }
             catch
             {
@@ -392,6 +399,7 @@ namespace QuameRa
                         continue;
                     listUcet.Add(objUcet);
                 }
+                drUcet.Close();
                 return listUcet;
             }
             catch
@@ -469,6 +477,7 @@ namespace QuameRa
                     fSum += itm.CenaSum;
 
                 }
+                drItems.Close();
                 fu.ForPayed = fSum;
                 return fu;
 
@@ -492,12 +501,12 @@ namespace QuameRa
                 {
                     strQuery = String.Format(
                         "INSERT INTO ucet(name, created, createdby, placeno, sleva, personal, denid, staly, vydano) VALUES(?, NOW(), {1}, 0, {2}, {3},{4}, {5}, 0)",
-                        strName, userId.ToString(), fSleva.ToString(), personal.ToString(), iIdActSmena.ToString(), staly.ToString()
+                        strName, userId.ToString(), fSleva.ToString(CultureInfo.InvariantCulture), personal.ToString(), iIdActSmena.ToString(), staly.ToString()
                         );
                 }
                 else
                 {
-                    strQuery = String.Format(
+                    strQuery = String.Format(CultureInfo.InvariantCulture,
                         "INSERT INTO ucet(name, created, createdby, placeno, sleva, personal, denid, staly, idslevovakarta, vydano) VALUES(?, NOW(), {1:d}, 0, {2}, {3:d},{4:d}, {5:d}, {6:d}, 0)",
                         strName, userId, fSleva, (bPersonal) ? 1 : 0, iIdActSmena, (bStaly) ? 1 : 0, idKarty   );                
                 }
@@ -518,12 +527,18 @@ namespace QuameRa
         {
             String strQuery = "";
             bool bParam = false;
+            Match note = null;
             if (command[0] == '!')
             {
                 for (int i = 1; i < command.Length; ++i )
                 {
                     strQuery += command[i];
                 }
+                // Only the bill's note line is run, with its values taken out as parameters.
+                note = Regex.Match(strQuery, @"^insert into cary\(cas,ucetid,txt,vytisknout\) values\('([^']*)',(\d+),'((?:[^']|'')*)',1\)$");
+                if (!note.Success)
+                    return false;
+                strQuery = "insert into cary(cas,ucetid,txt,vytisknout) values(?,?,?,1)";
             }
             else
             {
@@ -533,6 +548,12 @@ namespace QuameRa
             OdbcCommand objNewCommand = new OdbcCommand(strQuery, _connection);
             if (bParam)
                 objNewCommand.Parameters.AddWithValue("command", command);
+            else
+            {
+                objNewCommand.Parameters.AddWithValue("cas", note.Groups[1].Value);
+                objNewCommand.Parameters.AddWithValue("ucetid", note.Groups[2].Value);
+                objNewCommand.Parameters.AddWithValue("txt", note.Groups[3].Value.Replace("''", "'"));
+            }
             if (objNewCommand.ExecuteNonQuery() > 0)
                 return true;
             else
@@ -560,6 +581,7 @@ namespace QuameRa
                     smId = drCount.GetInt32(0);
                     osId = drCount.GetInt32(1);
                 }
+                drCount.Close();
             }
             catch { return false; }
             return true;
@@ -577,7 +599,7 @@ namespace QuameRa
                 OdbcCommand objCountCommand =
                     new OdbcCommand(strQuery, _connection);
                 OdbcDataReader drCount = objCountCommand.ExecuteReader();
-                bRet = drCount.HasRows;
+                bRet = drCount.Read();
                 if (bRet)
                 {
                     decimal d = 0.1M;
@@ -602,6 +624,7 @@ namespace QuameRa
                         bTisk2 = (drCount.GetInt16(4) == 1) ? true : false;
                     }
                 }
+                drCount.Close();
             }
             catch
             {
@@ -620,7 +643,7 @@ namespace QuameRa
                 OdbcCommand objCountCommand =
                     new OdbcCommand(strQuery, _connection);
                 OdbcDataReader drCount = objCountCommand.ExecuteReader();
-                bRet = drCount.HasRows;
+                bRet = drCount.Read();
                 if (bRet)
                 {
                     if (!drCount.IsDBNull(1))
@@ -628,6 +651,7 @@ namespace QuameRa
                         bPersonal = (drCount.GetInt16(1) == 1) ? true : false;
                     }
                 }
+                drCount.Close();
             }
             catch { bRet = false; }
             return bRet;
@@ -643,6 +667,7 @@ namespace QuameRa
                     new OdbcCommand(strQuery, _connection);
                 OdbcDataReader drCount = objCountCommand.ExecuteReader();
                 bRet = drCount.HasRows;                
+                drCount.Close();
             }
             catch { bRet = false; }
             return bRet;
@@ -709,7 +734,7 @@ namespace QuameRa
                         idnew = -1;
                         try
                         {
-                            strQuery = String.Format("Select Max(id) from snop where ucetid={0:d}", ucetid);
+                            strQuery = "Select LAST_INSERT_ID()";
                             OdbcCommand objReadId = new OdbcCommand(strQuery, _connection);
                             OdbcDataReader drItemsId = objReadId.ExecuteReader();
                             if (drItemsId.Read())
@@ -719,7 +744,8 @@ namespace QuameRa
                                     drItemsId.Close();
                                     return -1;
                                 }
-                                idnew = drItemsId.GetInt32(0);
+                                idnew = Convert.ToInt32(drItemsId.GetValue(0));
+                                drItemsId.Close();
                                 return idnew;
                             }
                         }
@@ -736,6 +762,7 @@ namespace QuameRa
             }
             return 0;
         }
+        [ThreadStatic]
         static bool connection_set = false;
     }
 }

@@ -54,8 +54,21 @@ namespace PDANetApp.Tests
                 Ui.Call(f, "mnuOK_Click");
             });
             Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM ucet WHERE Name='Terasa' AND personal=1 AND staly=0 AND sleva=15"));
+            // a discount chosen and then turned off again is not sent
+            Ui.Drive(() => Ui.Call(main, "OnMnuNewUcet"), f =>
+            {
+                if (!(f is Ucet)) return;
+                Ui.Get<TextBox>(f, "txtUcet").Text = "Bar";
+                Ui.Get<RadioButton>(f, "radSleva").Checked = true;
+                Ui.Call(f, "OnChangeSleva");
+                Ui.Get<NumericUpDown>(f, "numSleva").Value = 15;
+                Ui.Get<RadioButton>(f, "radNoSleva").Checked = true;
+                Ui.Call(f, "OnChangeSleva");
+                Ui.Call(f, "mnuOK_Click");
+            });
+            Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM ucet WHERE Name='Bar' AND sleva=0"));
             Ui.Call(main, "menuSk1_Click");
-            Assert.Equal(new[] { "Terasa 0.00" }, Rows(Ui.Get<ListView>(main, "listView1")));
+            Assert.Equal(new[] { "Bar 0.00", "Terasa 0.00" }, Rows(Ui.Get<ListView>(main, "listView1")));
         }
 
         [Fact]

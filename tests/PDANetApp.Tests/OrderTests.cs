@@ -100,6 +100,42 @@ namespace PDANetApp.Tests
         }
 
         [Fact]
+        public void Order_LostConnection_IsToldAndTheItemsStay()
+        {
+            // opened with no server: no price types, and the dialog opens with no tabs
+            gd.Url = Client.Unreachable;
+            frmSelectItem opened = NewForm();
+            int tabs = -1;
+            List<string> boxes = Ui.Drive(() => opened.ShowDialog(), f =>
+            {
+                if (f != opened) return;
+                tabs = Ui.Get<TabControl>(f, "tabTypes").TabCount;
+                Ui.Call(f, "mnuCancel_Click");
+            });
+            gd.Url = Client.Url;
+            Assert.Equal(0, tabs);
+            // the connection breaks while ordering
+            frmSelectItem frm = NewForm();
+            bool stayed = false;
+            string[] items = null;
+            boxes.AddRange(Ui.Drive(() => frm.ShowDialog(), f =>
+            {
+                if (f != frm) return;
+                Choose(f, "Vše", "02");
+                Ui.Call(f, "OnObjClick");
+                gd.Url = Client.Unreachable;
+                Ui.Call(f, "OnObjednat");
+                stayed = f.DialogResult == DialogResult.None;
+                items = Order(f);
+                Ui.Call(f, "mnuCancel_Click");
+            }));
+            gd.Url = Client.Url;
+            Assert.Equal(new[] { "", "Chyba" }, boxes);
+            Assert.True(stayed);
+            Assert.Equal(new[] { "02 1.0000" }, items);
+        }
+
+        [Fact]
         public void ChooseItems_TabsKeysAndCodeFilterTheList()
         {
             frmSelectItem frm = NewForm();
@@ -108,8 +144,11 @@ namespace PDANetApp.Tests
                 if (f != frm) return;
                 Assert.Equal(new[] { "Jídla", "Nápoje", "Akční", "Vše" }, Ui.Get<TabControl>(f, "tabTypes").TabPages.Cast<TabPage>().Select(p => p.Text));
                 Assert.Equal(new[] { "10" }, Codes(f));
-                // Up puts the focus on the list, so that Right switches the tab
+                // Up puts the focus on the list, so that Left and Right switch the tab; Left on the
+                // first tab stays there
                 Ui.Call(f, "frmSelectItem_KeyDown", new KeyEventArgs(Keys.Up));
+                Ui.Call(f, "frmSelectItem_KeyDown", new KeyEventArgs(Keys.Left));
+                Assert.Equal(new[] { "10" }, Codes(f));
                 Ui.Call(f, "frmSelectItem_KeyDown", new KeyEventArgs(Keys.Right));
                 Assert.Equal(new[] { "01", "02" }, Codes(f));
                 Choose(f, "Akční", "");
@@ -117,6 +156,8 @@ namespace PDANetApp.Tests
                 Choose(f, "Vše", "0");
                 Assert.Equal(new[] { "01", "02" }, Codes(f));
                 Ui.Call(f, "frmSelectItem_KeyDown", new KeyEventArgs(Keys.Up));
+                Ui.Call(f, "frmSelectItem_KeyDown", new KeyEventArgs(Keys.Right));
+                Assert.Equal("Vše", Ui.Get<TabControl>(f, "tabTypes").SelectedTab.Text);
                 Ui.Call(f, "frmSelectItem_KeyDown", new KeyEventArgs(Keys.Left));
                 Assert.Equal(new[] { "01" }, Codes(f));
                 // nothing ordered: the dialog closes without OK
@@ -181,13 +222,13 @@ namespace PDANetApp.Tests
                 if (f != frm) return;
                 Ui.Call(f, "mnuCary_Click");
                 Ui.Call(f, "mnuKuchyn_Click");
-                Ui.Get<TextBox>(f, "txtPoznamka").Text = "bez cibule, 'ostrý'";
+                Ui.Get<TextBox>(f, "txtPoznamka").Text = @"bez cibule, 'ostrý', 1\2";
                 Ui.Call(f, "OnObjClick");
                 Ui.Call(f, "OnObjednat");
             });
             Assert.Equal(DialogResult.OK, frm.DialogResult);
             Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM cary WHERE ucetid=? AND txt='-------' AND vytisknout=1", table));
-            Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM cary WHERE ucetid=? AND txt=? AND vytisknout=1", table, "bez cibule, 'ostrý'"));
+            Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM cary WHERE ucetid=? AND txt=? AND vytisknout=1", table, @"bez cibule, 'ostrý', 1\2"));
             Assert.Equal(0, Db.Count("SELECT COUNT(*) FROM snop"));
         }
     }

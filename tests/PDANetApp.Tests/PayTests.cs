@@ -79,6 +79,34 @@ namespace PDANetApp.Tests
         }
 
         [Fact]
+        public void ChangeCount_OnlyChangesTheChosenRowsItemAndOnlyToANumber()
+        {
+            // the bill starts with an item that is no longer in the price list, so it has no row
+            int old = Db.Count("SELECT ID FROM cenik WHERE deleted=1");
+            int bar = r.Bill("Bar 2");
+            Db.Scalar("UPDATE snop SET cas=NOW() - INTERVAL 1 MINUTE WHERE ID=?", r.Line(bar, old, 1, 10m));
+            r.Line(bar, r.Beer, 2, 45.5m);
+            frmPay frm = new frmPay();
+            frm.Ucet = Client.Ucty().GetUcet(bar);
+            string before = null;
+            Ui.Drive(() => frm.ShowDialog(), f =>
+            {
+                if (f != frm) return;
+                TextBox mnoz = Ui.Get<TextBox>(f, "mnoz");
+                mnoz.Text = "3";
+                before = Ui.Get<Label>(f, "lblSumCena").Text.Trim();
+                Ui.Get<ListView>(f, "lstUcetItem").Items[0].Selected = true;
+                mnoz.Text = "x";
+                Ui.Call(f, "OnMnozPlus");
+                Ui.Call(f, "OnMnozMinus");
+                mnoz.Text = "3";
+                Ui.Call(f, "OnZaplatit");
+            });
+            Assert.Equal("101.000", before);
+            Assert.Equal(string.Format("pay:{0}:0:0:0:{1}:1:{2}:3", bar, old, r.Beer), Db.Scalar("SELECT command FROM pda_commands"));
+        }
+
+        [Fact]
         public void Pay_LostConnection_IsToldAndTheDialogStays()
         {
             frmPay frm = NewForm();

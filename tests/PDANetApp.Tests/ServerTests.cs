@@ -1,14 +1,17 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using Xunit;
 
 namespace PDANetApp.Tests
 {
     /// <summary>
     /// The server's web methods, called through the client's own proxies against the running
-    /// server, on rows that each test inserts.
+    /// server, on rows that each test inserts. Where only another setting of the server shows a
+    /// fault, the test calls CCashFactory itself.
     /// </summary>
     public class ServerTests
     {
@@ -64,6 +67,9 @@ namespace PDANetApp.Tests
             Assert.Equal(table, bill.ID);
             Assert.Equal(2, bill.group);
             Assert.Equal(91.0, bill.ForPayed);
+            // a factory made after another one has closed the connection opens it again
+            new QuameRa.CCashFactory().Finalize();
+            Assert.Single(new QuameRa.CCashFactory().GetAllUcty());
         }
 
         [Fact]
@@ -87,18 +93,24 @@ namespace PDANetApp.Tests
         {
             Assert.True(Client.Ucty().NewUcet("Terasa", 10, true, true, 0));
             Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM ucet WHERE Name='Terasa' AND personal=1 AND staly=1 AND sleva=10 AND createdby=? AND denid=? AND ID>1", r.Waiter, r.Shift));
+            // a server whose culture writes a decimal comma
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("cs-CZ");
+            try { Assert.True(new QuameRa.CCashFactory().NewUcet("Zahrada", 10.5, false, false, 0)); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM ucet WHERE Name='Zahrada' AND sleva=10.5"));
             Db.Scalar("UPDATE den SET konec=NOW()");
             Assert.False(Client.Ucty().NewUcet("Bar", 0, false, false, 0));
             Assert.Equal(0, Db.Count("SELECT COUNT(*) FROM ucet WHERE Name='Bar'"));
         }
 
         [Fact]
-        public void SendCommand_QueuesPlainCommandsAndRunsBangCommands()
+        public void SendCommand_QueuesPlainCommandsAndAddsNoteLines()
         {
             Assert.True(Client.Ucty().SendCommand("pay:5:0:0:0"));
             Assert.Equal("pay:5:0:0:0", Db.Scalar("SELECT command FROM pda_commands"));
-            Assert.True(Client.Ucty().SendCommand("!insert into cary(cas,ucetid,txt,vytisknout) values(NOW(),7,'-------',1)"));
-            Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM cary WHERE ucetid=7 AND txt='-------'"));
+            Assert.True(Client.Ucty().SendCommand("!insert into cary(cas,ucetid,txt,vytisknout) values('2026-12-13T12:30:00',7,'-------',1)"));
+            Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM cary WHERE ucetid=7 AND txt='-------' AND cas='2026-12-13 12:30:00'"));
             Assert.Equal(1, Db.Count("SELECT COUNT(*) FROM pda_commands"));
         }
 

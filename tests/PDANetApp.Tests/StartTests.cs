@@ -101,8 +101,9 @@ namespace PDANetApp.Tests
         }
 
         [Fact]
-        public void Settings_SavesTheUrlThatTheNextStartReads()
+        public void Settings_SavesTheUrlThatTheNextStartReadsButNoPassword()
         {
+            gd._password = "tajne";
             Form1 main = new Form1();
             Ui.Drive(() => Ui.Call(main, "OnSettings"), f =>
             {
@@ -112,6 +113,7 @@ namespace PDANetApp.Tests
                 Ui.Call(f, "mnuOK_Click");
             });
             gd.Url = "";
+            Assert.DoesNotContain("tajne", File.ReadAllLines("srv.cfg"));
             gd.LoadCfg();
             Assert.Equal("http://127.0.0.1:8099/", gd.Url);
             gd.Url = Client.Url;
