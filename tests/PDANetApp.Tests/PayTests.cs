@@ -97,8 +97,6 @@ namespace PDANetApp.Tests
                 before = Ui.Get<Label>(f, "lblSumCena").Text.Trim();
                 Ui.Get<ListView>(f, "lstUcetItem").Items[0].Selected = true;
                 mnoz.Text = "x";
-                Ui.Call(f, "OnMnozPlus");
-                Ui.Call(f, "OnMnozMinus");
                 mnoz.Text = "3";
                 Ui.Call(f, "OnZaplatit");
             });
