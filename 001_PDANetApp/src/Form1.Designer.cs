@@ -34,10 +34,10 @@ namespace PDANetApp
             this.inpPanel = new Microsoft.WindowsCE.Forms.InputPanel();
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.mnuObjednavka = new System.Windows.Forms.MenuItem();
-            this.menuItem4 = new System.Windows.Forms.MenuItem();
+            this.menuSkupina = new System.Windows.Forms.MenuItem();
             this.menuSk1 = new System.Windows.Forms.MenuItem();
             this.menuSk2 = new System.Windows.Forms.MenuItem();
-            System.Windows.Forms.MenuItem menuItem6 = new System.Windows.Forms.MenuItem();
+            this.menuSk3 = new System.Windows.Forms.MenuItem();
             this.menuSk4 = new System.Windows.Forms.MenuItem();
             this.mnuMenu = new System.Windows.Forms.MenuItem();
             this.mnuNewUcet = new System.Windows.Forms.MenuItem();
@@ -46,7 +46,7 @@ namespace PDANetApp
             this.menuItem2 = new System.Windows.Forms.MenuItem();
             this.mnSetting = new System.Windows.Forms.MenuItem();
             this.menuItem1 = new System.Windows.Forms.MenuItem();
-            this.menuItem3 = new System.Windows.Forms.MenuItem();
+            this.menuKonec = new System.Windows.Forms.MenuItem();
             this.timer1 = new System.Windows.Forms.Timer();
             this.SuspendLayout();
             // 
@@ -83,7 +83,7 @@ namespace PDANetApp
             // mainMenu1
             // 
             this.mainMenu1.MenuItems.Add(this.mnuObjednavka);
-            this.mainMenu1.MenuItems.Add(this.menuItem4);
+            this.mainMenu1.MenuItems.Add(this.menuSkupina);
             this.mainMenu1.MenuItems.Add(this.mnuMenu);
             // 
             // mnuObjednavka
@@ -91,13 +91,13 @@ namespace PDANetApp
             this.mnuObjednavka.Text = "Účet";
             this.mnuObjednavka.Click += new System.EventHandler(this.mnuObjednavka_Click);
             // 
-            // menuItem4
+            // menuSkupina
             // 
-            this.menuItem4.MenuItems.Add(this.menuSk1);
-            this.menuItem4.MenuItems.Add(this.menuSk2);
-            this.menuItem4.MenuItems.Add(menuItem6);
-            this.menuItem4.MenuItems.Add(this.menuSk4);
-            this.menuItem4.Text = "Skupina";
+            this.menuSkupina.MenuItems.Add(this.menuSk1);
+            this.menuSkupina.MenuItems.Add(this.menuSk2);
+            this.menuSkupina.MenuItems.Add(this.menuSk3);
+            this.menuSkupina.MenuItems.Add(this.menuSk4);
+            this.menuSkupina.Text = "Skupina";
             // 
             // menuSk1
             // 
@@ -109,10 +109,10 @@ namespace PDANetApp
             this.menuSk2.Text = "Účty2";
             this.menuSk2.Click += new System.EventHandler(this.menuSk2_Click);
             // 
-            // menuItem6
+            // menuSk3
             // 
-            menuItem6.Text = "Účty3";
-            menuItem6.Click += new System.EventHandler(this.menuSk3_Click);
+            this.menuSk3.Text = "Účty3";
+            this.menuSk3.Click += new System.EventHandler(this.menuSk3_Click);
             // 
             // menuSk4
             // 
@@ -127,7 +127,7 @@ namespace PDANetApp
             this.mnuMenu.MenuItems.Add(this.menuItem2);
             this.mnuMenu.MenuItems.Add(this.mnSetting);
             this.mnuMenu.MenuItems.Add(this.menuItem1);
-            this.mnuMenu.MenuItems.Add(this.menuItem3);
+            this.mnuMenu.MenuItems.Add(this.menuKonec);
             this.mnuMenu.Text = "Menu";
             // 
             // mnuNewUcet
@@ -157,10 +157,10 @@ namespace PDANetApp
             // 
             this.menuItem1.Text = "-";
             // 
-            // menuItem3
+            // menuKonec
             // 
-            this.menuItem3.Text = "Konec";
-            this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+            this.menuKonec.Text = "Konec";
+            this.menuKonec.Click += new System.EventHandler(this.menuKonec_Click);
             // 
             // timer1
             // 
@@ -203,10 +203,11 @@ namespace PDANetApp
         private System.Windows.Forms.MenuItem menuItem2;
         private System.Windows.Forms.MenuItem mnSetting;
         private System.Windows.Forms.MenuItem menuItem1;
-        private System.Windows.Forms.MenuItem menuItem3;
-        private System.Windows.Forms.MenuItem menuItem4;
+        private System.Windows.Forms.MenuItem menuKonec;
+        private System.Windows.Forms.MenuItem menuSkupina;
         private System.Windows.Forms.MenuItem menuSk1;
         private System.Windows.Forms.MenuItem menuSk2;
+        private System.Windows.Forms.MenuItem menuSk3;
         private System.Windows.Forms.MenuItem menuSk4;
     }
 }

@@ -209,7 +209,7 @@ namespace PDANetApp
             }
         }
 
-        private void menuItem3_Click(object sender, EventArgs e)
+        private void menuKonec_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show("Opravdu si přejete skončit?", "Dotaz", MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)

@@ -17,7 +17,7 @@ namespace PDANetApp
         private Microsoft.WindowsCE.Forms.InputPanel inpPanel;
         private System.Windows.Forms.MainMenu mainMenu1;
         private System.Windows.Forms.MenuItem mnuStorno;
-        private System.Windows.Forms.MenuItem menuItem1;
+        private System.Windows.Forms.MenuItem mnuZaplatit;
         private NumericUpDown sleva;
         private Panel panel2;
         private Label label1;
@@ -113,7 +113,7 @@ namespace PDANetApp
             this.colCount = new System.Windows.Forms.ColumnHeader();
             this.inpPanel = new Microsoft.WindowsCE.Forms.InputPanel();
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.mnuZaplatit = new System.Windows.Forms.MenuItem();
             this.mnuStorno = new System.Windows.Forms.MenuItem();
             this.sleva = new System.Windows.Forms.NumericUpDown();
             this.panel2 = new System.Windows.Forms.Panel();
@@ -192,13 +192,13 @@ namespace PDANetApp
             // 
             // mainMenu1
             // 
-            this.mainMenu1.MenuItems.Add(this.menuItem1);
+            this.mainMenu1.MenuItems.Add(this.mnuZaplatit);
             this.mainMenu1.MenuItems.Add(this.mnuStorno);
             // 
-            // menuItem1
+            // mnuZaplatit
             // 
-            this.menuItem1.Text = "Zaplatit";
-            this.menuItem1.Click += new System.EventHandler(this.OnZaplatit);
+            this.mnuZaplatit.Text = "Zaplatit";
+            this.mnuZaplatit.Click += new System.EventHandler(this.OnZaplatit);
             // 
             // mnuStorno
             // 
@@ -337,7 +337,7 @@ namespace PDANetApp
             this.Text = "Zaplatit účet";
             this.Load += new System.EventHandler(this.OnLoad);
             this.Activated += new System.EventHandler(this.OnActivated);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmUcet_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmPay_KeyDown);
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             this.panel3.ResumeLayout(false);
@@ -544,7 +544,7 @@ namespace PDANetApp
             Close();
         }
 
-        private void frmUcet_KeyDown(object sender, KeyEventArgs e)
+        private void frmPay_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Up)
             {

@@ -154,9 +154,9 @@ namespace PDANetApp.Tests
             {
                 if (Ui.IsMessageBox(f)) f.DialogResult = answers.Dequeue();
                 if (f != main) return;
-                Ui.Call(main, "menuItem3_Click");
+                Ui.Call(main, "menuKonec_Click");
                 stayed = main.Visible;
-                Ui.Call(main, "menuItem3_Click");
+                Ui.Call(main, "menuKonec_Click");
             });
             Assert.True(stayed);
             Assert.False(main.Visible);
