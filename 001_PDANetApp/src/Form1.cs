@@ -130,19 +130,16 @@ namespace PDANetApp
 
         private void OnInpPanelEnableChanged(object sender, EventArgs e)
         {
-            Rectangle r = this.inpPanel.VisibleDesktop;
-            Rectangle r1 = this.inpPanel.Bounds;
+            Rectangle r = this.inpPanel.Bounds;
 
             // With the soft keyboard hidden the list takes the whole client height; when shown,
             // the panel's height is subtracted so rows are not covered.
             if (!this.inpPanel.Enabled)
             {
-                r = this.inpPanel.VisibleDesktop;
                 this.listView1.Height = this.ClientSize.Height - this.listView1.Top   ;
             }
             else
             {
-                r = this.inpPanel.Bounds;
                 this.listView1.Height = this.ClientSize.Height - this.listView1.Top - r.Height ;
             }
         }

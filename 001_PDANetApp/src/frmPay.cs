@@ -389,19 +389,16 @@ namespace PDANetApp
         /// </summary>
         private void inpPanel_EnabledChanged(object sender, System.EventArgs e)
         {
-            Rectangle temp = inpPanel.VisibleDesktop;
             Rectangle rect = inpPanel.Bounds;
 
             // With the panel off the list reaches the bottom of the client area; with it on, the
             // list is shortened by the panel's height.
             if(!inpPanel.Enabled)
             {
-                temp = inpPanel.VisibleDesktop;
                 lstUcetItem.Height = this.ClientSize.Height - lstUcetItem.Top;
             }
             else
             {
-                temp = inpPanel.Bounds;
                 lstUcetItem.Height = this.ClientSize.Height - lstUcetItem.Top - rect.Height;
             }
         }

@@ -224,20 +224,17 @@ namespace QuameRa
                 objCommand.Parameters.AddWithValue("jmeno", user ?? String.Empty);
                 objCommand.Parameters.AddWithValue("heslo", password ?? String.Empty);
                 OdbcDataReader drUsers = objCommand.ExecuteReader();
-                int iCount = 0;
                 Int32 iUserId = 0;
                 if (drUsers.Read())
                 {
                     if(drUsers.IsDBNull(0)) {
-                        drUsers = null;
                         return -1;
                     }
                     iUserId = drUsers.GetInt32(0);
-                    iCount++;
                 }
                 return iUserId;
             }
-            catch (Exception e)
+            catch
             {
                 return -2;
             }
@@ -248,7 +245,6 @@ namespace QuameRa
             String strQuerySmena = "SELECT ID from den where konec is null";
             OdbcCommand objCommandSmena = new OdbcCommand(strQuerySmena, _connection);
             OdbcDataReader drActiveSmena = objCommandSmena.ExecuteReader();
-            int iCount = 0;
             if (drActiveSmena.Read())
             {
                 iIdSmena = drActiveSmena.GetInt32(0);
@@ -262,7 +258,6 @@ namespace QuameRa
             String strQuerySmena = "SELECT ID,createdby from den where konec is null";
             OdbcCommand objCommandSmena = new OdbcCommand(strQuerySmena, _connection);
             OdbcDataReader drActiveSmena = objCommandSmena.ExecuteReader();
-            int iCount = 0;
             if (drActiveSmena.Read())
             {
                 iIdSmena = drActiveSmena.GetInt32(0);
@@ -420,14 +415,12 @@ namespace QuameRa
                 {
                     if (drUcet.IsDBNull(0))
                     {
-                        fu = null;
-                        return fu;
+                        return null;
                     }
                     fu.Id = drUcet.GetInt32(0);
                     if (drUcet.IsDBNull(1))
                     {
-                        fu = null;
-                        return fu;
+                        return null;
                     }
                     fu.Name = drUcet.GetString(1);
                     if (!drUcet.IsDBNull(2))
